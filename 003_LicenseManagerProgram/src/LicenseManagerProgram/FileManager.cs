@@ -4,7 +4,6 @@ using System.Text;
 using OpenNETCF.Windows.Forms;
 #else
 using System.Windows.Forms;
-using Alnotor.SN;
 #endif
 
 using System.IO;

@@ -4,13 +4,10 @@ using System.IO;
 using Alnotor;
 using System.Management;
 using Alnotor.Licensing;
-using Alnotor.Tsd;
 using Alnotor.Warehouse;
-using Alnotor.Warehouse.Client;
 using System.Windows.Forms;
 using Alnotor.DataCollection;
 using System.Drawing;
-using Alnotor.DataCollection.ui;
 
 namespace LicenseManagerProgram
 {
@@ -337,7 +334,10 @@ namespace LicenseManagerProgram
 
 			// Terminals known only to the server are added with licencePath "Нет" and no license.
 			if (incomeFromServer != null)
+			{
 				currentInformation = addTerminalWithoutLicenseWiFi(incomeFromServer, currentInformation);
+				currentInformation = checkLicenseInformation(incomeFromServer, currentInformation);
+			}
 			currentInformation = GetOtherFields(currentInformation);
 			
 			return currentInformation;

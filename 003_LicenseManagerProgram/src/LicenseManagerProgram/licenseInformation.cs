@@ -77,7 +77,7 @@ namespace LicenseManagerProgram
                             // XML. Count then throws, and the catch below logs that file.
                             if (licInformation.deviceInformation.Count > 0)
                             {
-                                foreach (CurrentDeviceInfo deviceWithLicense in licInformation.deviceInformation)
+                                foreach (DeviceInfo deviceWithLicense in licInformation.deviceInformation)
                                 {
                                     informationAboutAddedLic += " "+deviceWithLicense.DeviceId + "\r\n";
                                 }
@@ -196,13 +196,13 @@ namespace LicenseManagerProgram
                             // Ищем в результирующей коллекции
                             string deviceName = terminalNode.InnerText.Trim();
 
-                            CurrentDeviceInfo deviceInfo = (CurrentDeviceInfo)result.FindByDeviceId(deviceName);
+                            DeviceInfo deviceInfo = (DeviceInfo)result.FindByDeviceId(deviceName);
                             bool needAdd = false;
                             // Не нашли такого - создаем заново
                             if (deviceInfo == null)
                             {
                                 // если нету в конечном списке - добавляем
-                                deviceInfo = new CurrentDeviceInfo();
+                                deviceInfo = new DeviceInfo();
                                 deviceInfo.DeviceId = deviceName;
                                 needAdd = true;
                             }

@@ -7,7 +7,6 @@ using System.Xml;
 using Alnotor.Warehouse;
 using Microsoft.Win32;
 using System.Text;
-using Alnotor.SN;
 
 #if COMPACT_FRAMEWORK
 using MrgControls;
@@ -214,6 +213,7 @@ namespace Alnotor.Licensing
 		{
 			RijndaelManaged rg = new RijndaelManaged();
 			byte[] bytes = encryptStringToBytes_AES(value, rndlKey, rndlVector);
+			Registry.SetValue(regKeyName, regValueName, bytes, RegistryValueKind.Binary);
 		}
 
 		public static string ReadEncryptedInfo(string regKeyName, string regValueName)
