@@ -50,6 +50,7 @@ namespace Tests
         {
             List<string> texts = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
+            Exception failure = null;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
@@ -64,7 +65,10 @@ namespace Tests
                             form.DialogResult = answer;
                         }
                         else if (other != null)
-                            other(form);
+                        {
+                            try { other(form); }
+                            catch (Exception error) { failure = error; form.DialogResult = DialogResult.Cancel; }
+                        }
                         else
                             form.DialogResult = DialogResult.Cancel;
                     }
@@ -72,6 +76,8 @@ namespace Tests
                 timer.Start();
                 action();
             }
+            if (failure != null)
+                throw new TargetInvocationException(failure);
             return texts;
         }
 

@@ -12,7 +12,7 @@ namespace Tests
     {
         static readonly string services = Temp.NewFolder();
 
-        static InstallerTests()
+        public InstallerTests()
         {
             Environment.SetEnvironmentVariable("SERVICE_MANAGER_DIR", services);
         }
