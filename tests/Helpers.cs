@@ -66,8 +66,14 @@ namespace Tests
                         }
                         else if (other != null)
                         {
-                            try { other(form); }
-                            catch (Exception error) { failure = error; form.DialogResult = DialogResult.Cancel; }
+                            // Handled after this tick, so that the timer answers the windows the
+                            // handler opens in turn.
+                            Form dialog = form;
+                            dialog.BeginInvoke((MethodInvoker)(() =>
+                            {
+                                try { other(dialog); }
+                                catch (Exception error) { failure = error; dialog.DialogResult = DialogResult.Cancel; }
+                            }));
                         }
                         else
                             form.DialogResult = DialogResult.Cancel;
