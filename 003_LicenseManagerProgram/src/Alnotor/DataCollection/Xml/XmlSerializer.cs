@@ -54,9 +54,9 @@ namespace Alnotor.DataCollection.Xml
 		static Type FindType(string name)
 		{
 			Type type = Type.GetType(name);
-			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-				if (type == null)
-					type = assembly.GetType(name);
+			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+			for (int i = 0; type == null && i < assemblies.Length; i++)
+				type = assemblies[i].GetType(name);
 			if (type == null)
 				throw new XmlException("Unknown type '" + name + "'.");
 			return type;
