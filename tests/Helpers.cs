@@ -112,13 +112,16 @@ namespace Tests
 
     /// <summary>
     /// The web stand-in (stubs/WebSite), started once for all tests on a free port: the proxy for
-    /// the vendor's site and the terminals server on localhost.
+    /// the vendor's site and the terminals server on localhost. The tests that use it share this
+    /// collection, whose fixture ends it when they are done.
     /// </summary>
-    static class WebSite
+    [Xunit.CollectionDefinition("WebSite")]
+    public class WebSite : Xunit.ICollectionFixture<WebSite>, IDisposable
     {
         public static readonly string Folder = Temp.NewFolder();
         public static readonly string DevicesFile = Path.Combine(Folder, "devices.txt");
         public static readonly int Port;
+        static readonly Process server;
 
         static WebSite()
         {
@@ -127,12 +130,16 @@ namespace Tests
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Process server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
+            server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebSite.exe"), Port, Folder, DevicesFile)) { UseShellExecute = false, RedirectStandardOutput = true });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
             server.StandardOutput.ReadLine();
             // The code's own addresses reach the stand-in through the proxy; localhost goes direct.
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port, true);
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
         }
     }
 

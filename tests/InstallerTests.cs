@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("WebSite")]
     public class InstallerTests
     {
         static readonly string services = Temp.NewFolder();

@@ -14,6 +14,7 @@ namespace Tests
     /// The licence manager laid out as installed, two levels above the program (here the tests'
     /// folder): Server/Licenses and the server's config, whose port leads to the web stand-in.
     /// </summary>
+    [Collection("WebSite")]
     public class LicenseManagerTests : IDisposable
     {
         static readonly string root = Path.GetDirectoryName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory));
