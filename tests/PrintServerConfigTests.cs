@@ -118,6 +118,7 @@ namespace Tests
                     Assert.Contains("<other", File.ReadAllText(configFile));
                     Assert.Equal("Включен", Status(form));
                     Assert.NotEqual(pid, Pid(services));
+                    Assert.Matches(@"^http://[\w.]+:9500/DataStorage\.asmx$", ((LinkLabel)Ui.Get(form, "linkServerInfo")).Text);
 
                     // Answering No saves nothing.
                     portBox.Text = "9600";

@@ -108,6 +108,7 @@ namespace Alnotor.Warehouse.Server
 		  // On a parse failure the method has already returned, so the file is never rewritten
 		  // with an unparsed port.
 		  serviceConfig.SaveDocument();
+		  portStr = serverPort.ToString();
 
           return true;      	
 		}
