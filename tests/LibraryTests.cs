@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ThreadSafeCollectionReleasesItsLockAfterForeach()
+        public void ThreadSafeCollectionReleasesItsLockAndFailsOnTimeout()
         {
             DeviceInfoCollection devices = new DeviceInfoCollection();
             Task work = Task.Run(() =>
@@ -134,14 +134,58 @@ namespace Tests
             });
             Assert.True(work.Wait(10000), "a writer waits for a reader lock that foreach did not release");
             Assert.Empty(devices);
+
+            // A writer lock that times out fails the insert and leaves the list alone.
+            System.Reflection.FieldInfo timeout = typeof(Lock).GetField("_nLockTimeout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            timeout.SetValue(null, 100);
+            try
+            {
+                System.Threading.Thread writer = new System.Threading.Thread(() => devices.Locker.AcquireWriterLock(-1));
+                writer.Start();
+                writer.Join();
+                Assert.Throws<ApplicationException>(() => devices.Insert(0, new DeviceInfo { DeviceId = "T9" }));
+                Assert.Empty(devices);
+            }
+            finally
+            {
+                timeout.SetValue(null, -1);
+            }
+        }
+
+        /// <summary>
+        /// Writes the object through ISerializable and builds a new one from what was written, as a formatter does.
+        /// </summary>
+        static T RoundTrip<T>(T value)
+        {
+            System.Runtime.Serialization.SerializationInfo info = new System.Runtime.Serialization.SerializationInfo(typeof(T), new System.Runtime.Serialization.FormatterConverter());
+            System.Runtime.Serialization.StreamingContext context = new System.Runtime.Serialization.StreamingContext();
+            ((System.Runtime.Serialization.ISerializable)value).GetObjectData(info, context);
+            return (T)Activator.CreateInstance(typeof(T), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { info, context }, null);
+        }
+
+        [Fact]
+        public void FieldsSurviveSerialization()
+        {
+            FieldValueCollection values = new FieldValueCollection();
+            values.Add("count", 5);
+            FieldValueCollection restored = RoundTrip(values);
+            Assert.Equal(5, RoundTrip(restored.FindByFieldName("count")).Value);
+
+            FieldInfoCollection infos = new FieldInfoCollection();
+            infos.Add(new FieldInfo { FieldName = "weight", FieldType = TypeCode.Decimal, ValueTemplate = "0.000" });
+            FieldInfo info = RoundTrip(Assert.Single(RoundTrip(infos)));
+            Assert.Equal("weight", info.FieldName);
+            Assert.Equal(TypeCode.Decimal, info.FieldType);
+            Assert.Equal("0.000", info.ValueTemplate);
         }
 
         [Fact]
         public void ConfigurationFileKeepsEverySectionWhenSaving()
         {
             string file = Path.Combine(Temp.NewFolder(), "app.config");
-            File.WriteAllText(file, "<configuration><appSettings><add key=\"serverPort\" value=\"9400\"/></appSettings>" +
-                "<other><add key=\"a\" value=\"1\"/></other></configuration>");
+            File.WriteAllText(file, "<configuration><!-- server --><appSettings><!-- port --><add key=\"serverPort\" value=\"9400\"/></appSettings><!-- data -->" +
+                "<other><add key=\"a\" value=\"1\"/></other><connectionStrings><add name=\"db\" connectionString=\"x\"/></connectionStrings>" +
+                "<startup><supportedRuntime version=\"v4.0\"/></startup></configuration>");
 
             ConfigurationFile config = new ConfigurationFile(file);
             Assert.Equal("9400", config.AppSettings["SERVERPORT"]);
@@ -152,6 +196,8 @@ namespace Tests
             config.SaveDocument();
 
             ConfigurationFile saved = new ConfigurationFile(file);
+            foreach (string kept in new[] { "<!-- port -->", "<!-- data -->", "<add name=\"db\" connectionString=\"x\" />", "<supportedRuntime version=\"v4.0\" />" })
+                Assert.Contains(kept, File.ReadAllText(file));
             Assert.Equal("9500", saved.AppSettings["serverPort"]);
             Assert.Equal("2", saved.Sections.First(s => s.Name == "other")["b"]);
 

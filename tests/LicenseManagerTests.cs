@@ -226,6 +226,10 @@ namespace Tests
             Assert.Contains(2, merged.problems.Select(p => p.code));
 
             Assert.Empty(Combine(Record("T", "Другой", null), Record("T", "Третий", null)));
+
+            // A lone expired Wi-Fi licence beside another product's is taken once.
+            merged = Assert.Single(Combine(Record("T", wifi, DateTime.Today.AddDays(-5)), Record("T", "Другой", null)));
+            Assert.Equal(new[] { 4, 1 }, merged.problems.Select(p => p.code));
         }
 
         static ListViewItem Row(LicenseRecord record)

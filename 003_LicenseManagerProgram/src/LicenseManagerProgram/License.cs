@@ -452,7 +452,7 @@ namespace LicenseManagerProgram
 				}
 				catch (Exception ex)
 				{
-					if (ex.Message != null || ex.Message != "")
+					if (ex.Message != null && ex.Message != "")
 					{
 						// The exception text becomes its own problem with status 3, so the row
 						// shows as demo mode.
@@ -849,7 +849,8 @@ namespace LicenseManagerProgram
 						}
 					}
 
-					
+					// Every pass works on the whole list, so the first one gives the result.
+					break;
 				}
 				// Any banned licence for the id marks the merged record banned. The block at the
 				// end can undo this.
@@ -881,8 +882,7 @@ namespace LicenseManagerProgram
 				if (currentLicense.Count > 0)
 				{
 					// One current, non-banned Wi-Fi licence is enough to clear the ban and its
-					// code-2 problem. rdpEnabled ends up taken from the last such licence in list
-					// order.
+					// code-2 problem, and any such licence that grants RDP raises rdpEnabled.
 					List<License> allNotBaned = incomeLicenses.FindAll(curterminal => (curterminal.license.Application == "1С Драйвер ТСД Wi-Fi") &&
 						(!curterminal.isDated || (curterminal.isDated && curterminal.endDate > DateTime.Today)) && (!curterminal.banned));
 					if ((allNotBaned != null) && (allNotBaned.Count > 0))
@@ -893,8 +893,6 @@ namespace LicenseManagerProgram
 							currentLicense[0].banned = false;
 							if (relevantWiFiLicense.rdpEnabled)
 								currentLicense[0].rdpEnabled = true;
-							else
-								currentLicense[0].rdpEnabled = false;
 							LicenseProblem curBannedRule = currentLicense[0].problems.Find(curProblem => curProblem.code == 2);
 							if (curBannedRule != null)
 								currentLicense[0].problems.Remove(curBannedRule);

@@ -30,7 +30,7 @@ namespace Alnotor.Warehouse
 		}
 
 	    /// <summary>
-	    /// Reads every entry into a table so that a missing "fieldName" entry leaves the name null
+	    /// Reads every entry into a table so that a missing entry leaves its member at its default
 	    /// and does not throw.
 	    /// </summary>
 	    private FieldInfo(SerializationInfo info, StreamingContext context)
@@ -39,6 +39,9 @@ namespace Alnotor.Warehouse
             foreach (SerializationEntry entry in info)
                 values.Add(entry.Name, entry.Value);
             if (values.Contains("fieldName")) this.fieldName = Convertion.Convert(values["fieldName"], typeof(string)) as string;
+            if (values.Contains("fieldType")) this.fieldType = (TypeCode)Convertion.Convert(values["fieldType"], typeof(TypeCode));
+            if (values.Contains("valueTemplate")) this.valueTemplate = Convertion.Convert(values["valueTemplate"], typeof(string)) as string;
+            if (values.Contains("eanAI")) this.eanAI = (Ean128AI)Convertion.Convert(values["eanAI"], typeof(Ean128AI));
 	    }
 
 	    private string fieldName;
@@ -69,12 +72,14 @@ namespace Alnotor.Warehouse
 		}
 		
 		/// <summary>
-		/// Only FieldName is serialized, so FieldType, ValueTemplate and EanAI fall back to their
-		/// defaults (String, "" and None) after a round trip.
+		/// A null FieldName is not written; FieldType, ValueTemplate and EanAI always are.
 		/// </summary>
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 		    if (this.fieldName != null) info.AddValue("fieldName", this.fieldName);
+		    info.AddValue("fieldType", this.fieldType);
+		    info.AddValue("valueTemplate", this.valueTemplate);
+		    info.AddValue("eanAI", this.eanAI);
 		}
 		#endregion
 
@@ -93,8 +98,7 @@ namespace Alnotor.Warehouse
 		}
 
 		/// <summary>
-		/// TypeCode.Empty, UInt16, UInt32 and UInt64 reach the default branch and return null, so
-		/// callers must handle null.
+		/// TypeCode.Empty reaches the default branch and returns null, so callers must handle null.
 		/// </summary>
 		static public Type GetTypeFromTypeCode(System.TypeCode tc)
 		{
@@ -125,6 +129,13 @@ namespace Alnotor.Warehouse
 
 				case TypeCode.Object:
 					return typeof(Object);
+
+				case TypeCode.UInt16:
+					return typeof(UInt16);
+				case TypeCode.UInt32:
+					return typeof(UInt32);
+				case TypeCode.UInt64:
+					return typeof(UInt64);
 
 				case TypeCode.SByte:
 					return typeof(SByte);

@@ -4,6 +4,7 @@ namespace Alnotor.Warehouse
     using System.Runtime.Serialization;
     using System.Collections;
     using System.Reflection;
+	using System.Linq;
 	using Alnotor.DataCollection;
 	
 	#region FieldInfoCollection class definition
@@ -29,15 +30,14 @@ namespace Alnotor.Warehouse
 		
 		/// <summary>
 		/// Mirrors the FieldValueCollection constructor: "_count" is read but unused, and the items
-		/// go straight into the private list, skipping OnInsert.
+		/// go in through List&lt;T&gt;'s own AddRange, skipping OnInsert.
 		/// </summary>
 		private FieldInfoCollection(SerializationInfo info, StreamingContext context) :
 			     base()
 		{
 			Array array = info.GetValue("_items", typeof(object)) as Array;
 			int count = (int)Convertion.Convert(info.GetValue("_count", typeof(string)), typeof(int));
-			System.Reflection.FieldInfo fi = typeof(System.Collections.CollectionBase).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic);
-			fi.SetValue(this, new ArrayList(array));
+			AddRange(array.Cast<FieldInfo>());
 		}
 		#endregion
 		

@@ -34,14 +34,15 @@ namespace Alnotor.Warehouse
         /// <param name="context"></param>
         private FieldValue(SerializationInfo info, StreamingContext context)
         {
-            // Only fieldName is restored. Value is not serialized, so a deserialized instance has
-            // a null value.
+            // An entry that was not written (a null name or value) leaves that member null.
             System.Collections.Hashtable valuesTable = new System.Collections.Hashtable();
             foreach (SerializationEntry entry in info)
                 valuesTable.Add(entry.Name, entry.Value);
 
             if (valuesTable.Contains("fieldName"))
                 fieldName = Convertion.Convert(valuesTable["fieldName"], typeof(string)) as string;
+            if (valuesTable.Contains("value"))
+                value = valuesTable["value"];
         }
 
         private string fieldName;
@@ -79,9 +80,11 @@ namespace Alnotor.Warehouse
 
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            // A null name is not written, and the deserializing constructor then leaves it null.
+            // A null name or value is not written, and the deserializing constructor then leaves it null.
             if (fieldName!=null)
                 info.AddValue("fieldName", fieldName);
+            if (value!=null)
+                info.AddValue("value", value);
         }
        
         /// <summary>
@@ -110,7 +113,8 @@ namespace Alnotor.Warehouse
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equal values have equal names, so the name's hash agrees with Equals.
+            return fieldName == null ? 0 : fieldName.GetHashCode();
         }
 
         /// <summary>

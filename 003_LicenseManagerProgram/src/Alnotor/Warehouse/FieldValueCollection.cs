@@ -36,10 +36,9 @@ namespace Alnotor.Warehouse
 		{
 			Array array = info.GetValue("_items", typeof(object)) as Array;
 			int count = (int)Convertion.Convert(info.GetValue("_count", typeof(string)), typeof(int));
-			// The items are put straight into CollectionBase's private "list" field, so OnInsert
-			// and its duplicate check do not run while deserializing.
-			System.Reflection.FieldInfo fi = typeof(CollectionBase).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic);
-			fi.SetValue(this, new ArrayList(array));
+			// The items go in through List<T>'s own AddRange, so OnInsert and its duplicate check
+			// do not run while deserializing.
+			AddRange(array.Cast<FieldValue>());
 		}
 		#endregion
 		

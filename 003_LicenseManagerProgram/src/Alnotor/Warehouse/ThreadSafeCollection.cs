@@ -72,8 +72,9 @@ namespace Alnotor.Warehouse
         int IList.Add(object obj)
         {
             Add((T) obj);
-            // Returns the index of the element just appended, i.e. the last one.
-            return Count - 1;
+            // The list holds no duplicates, so this is the element just added, wherever other
+            // threads' writes have moved it since.
+            return IndexOf((T) obj);
         }
 
         public new void Add(T obj)
@@ -126,8 +127,8 @@ namespace Alnotor.Warehouse
             }
             catch (ApplicationException e)
             {
-                Log.LockTimeout(GetType() + ".Add: AcquireWriterLock timeout", e);
-                base.Add(obj);
+                Log.LockTimeout(GetType() + ".Insert: AcquireWriterLock timeout", e);
+                throw;
             }
             finally
             {

@@ -98,11 +98,12 @@ namespace Special.Configuration
 				if(configNode == null) throw new ArgumentException("File does not contain <configuration> section.");
 			
 
-				// Every child node of <configuration> becomes a section, so comments and text
-				// nodes get sections named after their node names. A second element with the same
-				// name makes Dictionary.Add throw ArgumentException.
+				// Every child element of <configuration> becomes a section; comments and text are
+				// skipped. A second element with the same name makes Dictionary.Add throw
+				// ArgumentException.
 				foreach(XmlNode node in configNode.ChildNodes)
 				{
+					if(node.NodeType != XmlNodeType.Element) continue;
 					ConfigurationSettingsSection section;
 
 					if(node.Name == "appSettings") section = new AppSettingsSection();
@@ -165,7 +166,9 @@ namespace Special.Configuration
 					XmlAttribute valueAttr = settingNode.Attributes["value"];
 
 					// If the same key appears twice, the later <add> wins, because the indexer set
-					// replaces the value.
+					// replaces the value. An <add> with neither attribute, such as a connection
+					// string's, is not a key/value entry and is left to the file.
+					if(keyAttr == null && valueAttr == null) continue;
 					if(keyAttr == null || valueAttr == null) throw new XmlException("<add> tag should contain 'key' as 'value' attributes.");
 
 					section[keyAttr.Value] = valueAttr.Value;
@@ -175,9 +178,11 @@ namespace Special.Configuration
 
 		private void SyncSettingsSection(XmlNode settingsNode, ConfigurationSettingsSection section)
 		{
-			// RemoveAll drops the node's attributes and any comments or non-<add> children too, so
-			// only <add key value> entries survive a save.
-			settingsNode.RemoveAll();
+			// Only the <add key value> entries are rewritten; the node's attributes, comments and
+			// other children stay as they were.
+			for(int i = settingsNode.ChildNodes.Count - 1; i >= 0; i--)
+				if(settingsNode.ChildNodes[i].Name.ToLower() == "add" && settingsNode.ChildNodes[i].Attributes["key"] != null)
+					settingsNode.RemoveChild(settingsNode.ChildNodes[i]);
 
 			foreach(KeyValuePair<string, string> pair in section)
 			{
