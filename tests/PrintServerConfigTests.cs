@@ -98,7 +98,7 @@ namespace Tests
         public void SaveChecksThePortAndRestartsARunningService()
         {
             File.WriteAllText(Path.Combine(services, ConfigForm.DefaultServiceName), "sleep 100");
-            File.WriteAllText(configFile, "<configuration><appSettings><add key=\"serverPort\" value=\"9411\"/></appSettings><other/></configuration>");
+            File.WriteAllText(configFile, "<configuration><appSettings><!-- port --><add key=\"serverPort\" value=\"9411\"/></appSettings><other/></configuration>");
             Ui.Run(() =>
             {
                 using (ConfigForm form = new ConfigForm())
@@ -116,6 +116,7 @@ namespace Tests
                     Assert.Single(Ui.Answering(() => Ui.Click(form, "button1_Click"), DialogResult.Yes));
                     Assert.Contains("key=\"serverPort\" value=\"9500\"", File.ReadAllText(configFile));
                     Assert.Contains("<other", File.ReadAllText(configFile));
+                    Assert.Contains("<!-- port -->", File.ReadAllText(configFile));
                     Assert.Equal("Включен", Status(form));
                     Assert.NotEqual(pid, Pid(services));
                     Assert.Matches(@"^http://[\w.]+:9500/DataStorage\.asmx$", ((LinkLabel)Ui.Get(form, "linkServerInfo")).Text);

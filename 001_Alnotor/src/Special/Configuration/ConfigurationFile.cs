@@ -117,9 +117,10 @@ namespace Special.Configuration
 
 		private void SyncAppSettingsSection( XmlNode appSettingsNode )
 		{ // clear appSettings node
-			// RemoveAll also drops any attributes and non-<add> children of the section. The
-			// section is rebuilt in Hashtable enumeration order, not the file's original order.
-			appSettingsNode.RemoveAll();
+			// Only the <add> entries are rewritten; the section's attributes and other children
+			// stay. They are rebuilt in Hashtable enumeration order, not the file's original order.
+			for( int i = appSettingsNode.ChildNodes.Count - 1; i >= 0; i-- )
+				if( appSettingsNode.ChildNodes[i].Name.ToLower() == "add" ) appSettingsNode.RemoveChild(appSettingsNode.ChildNodes[i]);
 			foreach( DictionaryEntry entry in appSettings )
 			{
 				XmlNode node = appSettingsNode.OwnerDocument.CreateElement("add");
