@@ -31,19 +31,21 @@ namespace Welcome
             string path = "";
             // For 8.1 this gives "81", so the ProgID looked up is "V81.Application".
             string sNodeName = string.Format("{0}{1}", major, minor);
+            RegistryKey subKey = null;
+            RegistryKey kp = null;
 
             try
             {
                 RegistryKey key = Registry.ClassesRoot;
                 // The ProgID's CLSID subkey holds the class id as its default value; that id leads
                 // to the LocalServer32 key whose default value is the executable.
-                RegistryKey subKey = key.OpenSubKey("V" + sNodeName + ".Application\\CLSID");
+                subKey = key.OpenSubKey("V" + sNodeName + ".Application\\CLSID");
                 if (subKey != null)
                 {
                     // A missing default value makes ToString throw; the catch turns that into "not
                     // found".
                     string innerpath = subKey.GetValue("").ToString();
-                    RegistryKey kp = key.OpenSubKey(string.Format("CLSID\\{0}\\LocalServer32", innerpath));
+                    kp = key.OpenSubKey(string.Format("CLSID\\{0}\\LocalServer32", innerpath));
                     if (kp == null)
                     {
                         // 32-bit COM registrations on 64-bit Windows are read from the Wow6432Node
@@ -61,6 +63,14 @@ namespace Welcome
             catch (Exception)
             {
                 path = "";
+            }
+            finally
+            {
+                // The opened keys are closed on every path, including a value that throws.
+                if (kp != null)
+                    kp.Close();
+                if (subKey != null)
+                    subKey.Close();
             }
 
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
