@@ -66,6 +66,13 @@ namespace System.ServiceProcess
             }
         }
 
+        /// <summary>
+        /// Status is read afresh on every call, so there is nothing kept to refresh.
+        /// </summary>
+        public void Refresh()
+        {
+        }
+
         public void Start()
         {
             if (Status == ServiceControllerStatus.Running)

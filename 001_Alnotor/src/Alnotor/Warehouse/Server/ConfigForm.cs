@@ -161,6 +161,9 @@ namespace Alnotor.Warehouse.Server
 		    optbutton.BackColor = Color.DodgerBlue;
 		    optlabel.Visible = false;
 
+		    // The cached controller keeps the status it last read, so it is read anew: the save
+		    // path restarts the service through another controller, and it may stop from outside.
+		    whService.Refresh();
 		    // Only Running counts as on. Pending or paused states fall into the "off" branch,
 		    // where Start is enabled.
 		    if (whService.Status == ServiceControllerStatus.Running)
