@@ -103,8 +103,8 @@ namespace CheckVersionInstaller
             string fileName = Path.Combine(Path.GetTempPath(), "alnotor_versions.xml");
             try
             {
-                WebClient myWebClient = new WebClient();
-                myWebClient.DownloadFile("http://alnotor.example/ru/data/versions.xml", fileName);
+                using (WebClient myWebClient = new WebClient())
+                    myWebClient.DownloadFile("http://alnotor.example/ru/data/versions.xml", fileName);
 
                 XmlDocument doc = new XmlDataDocument();
                 doc.XmlResolver = null;
