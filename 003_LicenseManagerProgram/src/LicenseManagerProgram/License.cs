@@ -691,7 +691,7 @@ namespace LicenseManagerProgram
 								incomeLicenses.FindAll(curterminal => (curterminal.license.Application == "1С Драйвер ТСД Wi-Fi"));
 							if ((allWiFiLicense == null) || (allWiFiLicense.Count == 0))
 							{
-								continue;
+								break;
 							}
 							else
 							{
@@ -849,7 +849,8 @@ namespace LicenseManagerProgram
 						}
 					}
 
-					// Every pass works on the whole list, so the first one gives the result.
+					// Every pass works on the whole list, so the first one gives the result; an id with
+					// no Wi-Fi licence leaves it earlier, with nothing found.
 					break;
 				}
 				// Any banned licence for the id marks the merged record banned. The block at the
