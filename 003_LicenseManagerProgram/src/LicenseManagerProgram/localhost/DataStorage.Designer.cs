@@ -2,143 +2,143 @@ namespace LicenseManagerProgram.localhost {
     public partial class DataStorage : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public event SetDocumentsFromTerminalCompletedEventHandler SetDocumentsFromTerminalCompleted {
-            add { bs += value; }
-            remove { bs -= value; }
+            add { setDocumentsFromTerminalCompleted += value; }
+            remove { setDocumentsFromTerminalCompleted -= value; }
         }
         
         public event SetInProcessDocumentCompletedEventHandler SetInProcessDocumentCompleted {
-            add { bt += value; }
-            remove { bt -= value; }
+            add { setInProcessDocumentCompleted += value; }
+            remove { setInProcessDocumentCompleted -= value; }
         }
         
         public event ReleaseDocumentsCompletedEventHandler ReleaseDocumentsCompleted {
-            add { bu += value; }
-            remove { bu -= value; }
+            add { releaseDocumentsCompleted += value; }
+            remove { releaseDocumentsCompleted -= value; }
         }
         
         public event RemoveDocumentCompletedEventHandler RemoveDocumentCompleted {
-            add { bv += value; }
-            remove { bv -= value; }
+            add { removeDocumentCompleted += value; }
+            remove { removeDocumentCompleted -= value; }
         }
         
         public event RemoveDocumentsByBarcodeCompletedEventHandler RemoveDocumentsByBarcodeCompleted {
-            add { bw += value; }
-            remove { bw -= value; }
+            add { removeDocumentsByBarcodeCompleted += value; }
+            remove { removeDocumentsByBarcodeCompleted -= value; }
         }
         
         public event RemoveDocumentsCompletedEventHandler RemoveDocumentsCompleted {
-            add { bx += value; }
-            remove { bx -= value; }
+            add { removeDocumentsCompleted += value; }
+            remove { removeDocumentsCompleted -= value; }
         }
         
         public event CheckRemovingDocumentsFromTerminalCompletedEventHandler CheckRemovingDocumentsFromTerminalCompleted {
-            add { bz += value; }
-            remove { bz -= value; }
+            add { checkRemovingDocumentsFromTerminalCompleted += value; }
+            remove { checkRemovingDocumentsFromTerminalCompleted -= value; }
         }
         
         public event SetTablesInfoCompletedEventHandler SetTablesInfoCompleted {
-            add { ca += value; }
-            remove { ca -= value; }
+            add { setTablesInfoCompleted += value; }
+            remove { setTablesInfoCompleted -= value; }
         }
         
         public event SetTableCompletedEventHandler SetTableCompleted {
-            add { cb += value; }
-            remove { cb -= value; }
+            add { setTableCompleted += value; }
+            remove { setTableCompleted -= value; }
         }
         
         public event GetTableCompletedEventHandler GetTableCompleted {
-            add { cc += value; }
-            remove { cc -= value; }
+            add { getTableCompleted += value; }
+            remove { getTableCompleted -= value; }
         }
         
         public event GetTableVersionCompletedEventHandler GetTableVersionCompleted {
-            add { cd += value; }
-            remove { cd -= value; }
+            add { getTableVersionCompleted += value; }
+            remove { getTableVersionCompleted -= value; }
         }
         
         public event RemoveTableCompletedEventHandler RemoveTableCompleted {
-            add { ce += value; }
-            remove { ce -= value; }
+            add { removeTableCompleted += value; }
+            remove { removeTableCompleted -= value; }
         }
         
         public event GetAllTablesCompletedEventHandler GetAllTablesCompleted {
-            add { cf += value; }
-            remove { cf -= value; }
+            add { getAllTablesCompleted += value; }
+            remove { getAllTablesCompleted -= value; }
         }
         
         public event SetTablesCompletedEventHandler SetTablesCompleted {
-            add { cg += value; }
-            remove { cg -= value; }
+            add { setTablesCompleted += value; }
+            remove { setTablesCompleted -= value; }
         }
         
         public event SelectTableLineCompletedEventHandler SelectTableLineCompleted {
-            add { ch += value; }
-            remove { ch -= value; }
+            add { selectTableLineCompleted += value; }
+            remove { selectTableLineCompleted -= value; }
         }
         
         public event SelectTableLinesCompletedEventHandler SelectTableLinesCompleted {
-            add { ci += value; }
-            remove { ci -= value; }
+            add { selectTableLinesCompleted += value; }
+            remove { selectTableLinesCompleted -= value; }
         }
         
         public event AddTableLinesCompletedEventHandler AddTableLinesCompleted {
-            add { cj += value; }
-            remove { cj -= value; }
+            add { addTableLinesCompleted += value; }
+            remove { addTableLinesCompleted -= value; }
         }
         
         public event RemoveTableLinesCompletedEventHandler RemoveTableLinesCompleted {
-            add { ck += value; }
-            remove { ck -= value; }
+            add { removeTableLinesCompleted += value; }
+            remove { removeTableLinesCompleted -= value; }
         }
         
         public event RenameTableCompletedEventHandler RenameTableCompleted {
-            add { cl += value; }
-            remove { cl -= value; }
+            add { renameTableCompleted += value; }
+            remove { renameTableCompleted -= value; }
         }
         
         public event CheckLicenseForDeviceCompletedEventHandler CheckLicenseForDeviceCompleted {
-            add { cm += value; }
-            remove { cm -= value; }
+            add { checkLicenseForDeviceCompleted += value; }
+            remove { checkLicenseForDeviceCompleted -= value; }
         }
         
         public event IsDeviceRegisteredCompletedEventHandler IsDeviceRegisteredCompleted {
-            add { cn += value; }
-            remove { cn -= value; }
+            add { isDeviceRegisteredCompleted += value; }
+            remove { isDeviceRegisteredCompleted -= value; }
         }
         
         public event UnregisterDeviceCompletedEventHandler UnregisterDeviceCompleted {
-            add { co += value; }
-            remove { co -= value; }
+            add { unregisterDeviceCompleted += value; }
+            remove { unregisterDeviceCompleted -= value; }
         }
         
         public event SetDeviceInfoCompletedEventHandler SetDeviceInfoCompleted {
-            add { cp += value; }
-            remove { cp -= value; }
+            add { setDeviceInfoCompleted += value; }
+            remove { setDeviceInfoCompleted -= value; }
         }
         
         public event GetDevicesCompletedEventHandler GetDevicesCompleted {
-            add { cq += value; }
-            remove { cq -= value; }
+            add { getDevicesCompleted += value; }
+            remove { getDevicesCompleted -= value; }
         }
         
         public event GetLicenseInfoCompletedEventHandler GetLicenseInfoCompleted {
-            add { cr += value; }
-            remove { cr -= value; }
+            add { getLicenseInfoCompleted += value; }
+            remove { getLicenseInfoCompleted -= value; }
         }
         
         public event SetLicenseCompletedEventHandler SetLicenseCompleted {
-            add { cs += value; }
-            remove { cs -= value; }
+            add { setLicenseCompleted += value; }
+            remove { setLicenseCompleted -= value; }
         }
         
         public event DisposeServiceCompletedEventHandler DisposeServiceCompleted {
-            add { ct += value; }
-            remove { ct -= value; }
+            add { disposeServiceCompleted += value; }
+            remove { disposeServiceCompleted -= value; }
         }
         
         public event CheckUpdateStatusCompletedEventHandler CheckUpdateStatusCompleted {
-            add { cu += value; }
-            remove { cu -= value; }
+            add { checkUpdateStatusCompleted += value; }
+            remove { checkUpdateStatusCompleted -= value; }
         }
     }
 }

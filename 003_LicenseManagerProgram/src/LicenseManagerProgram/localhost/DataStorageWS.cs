@@ -16,7 +16,7 @@ namespace LicenseManagerProgram.localhost {
             add {
                 // Take one snapshot before the loop. Each failed attempt below hands back the
                 // newer value, so the loop rereads nothing itself.
-                DeinitializeConnectorCompletedEventHandler h = aq;
+                DeinitializeConnectorCompletedEventHandler h = deinitializeConnectorCompleted;
                 DeinitializeConnectorCompletedEventHandler o;
                 do {
                     // Keep the exact instance the new list is built from. CompareExchange compares
@@ -34,14 +34,14 @@ namespace LicenseManagerProgram.localhost {
                     // value differs from o, the swap is skipped and the loop rebuilds from that
                     // newer list. Without the loop a concurrent subscription could be silently
                     // overwritten.
-                    h = System.Threading.Interlocked.CompareExchange(ref aq, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref deinitializeConnectorCompleted, n, o);
                 }
                 while ((h != o));
             }
             // Same publish-and-retry pattern as add, so an unsubscribe running alongside a
             // subscribe cannot bring back a removed handler or drop a new one.
             remove {
-                DeinitializeConnectorCompletedEventHandler h = aq;
+                DeinitializeConnectorCompletedEventHandler h = deinitializeConnectorCompleted;
                 DeinitializeConnectorCompletedEventHandler o;
                 do {
                     o = h;
@@ -53,7 +53,7 @@ namespace LicenseManagerProgram.localhost {
                         ((DeinitializeConnectorCompletedEventHandler)(System.Delegate.Remove(o, value)));
                     // Retried just like add. When another thread has changed the list, the removal
                     // is redone against the newer list, so its additions survive.
-                    h = System.Threading.Interlocked.CompareExchange(ref aq, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref deinitializeConnectorCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -65,7 +65,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SetServerEventCompletedEventHandler SetServerEventCompleted {
             add {
-                SetServerEventCompletedEventHandler h = ar;
+                SetServerEventCompletedEventHandler h = setServerEventCompleted;
                 SetServerEventCompletedEventHandler o;
                 do {
                     o = h;
@@ -74,12 +74,12 @@ namespace LicenseManagerProgram.localhost {
                     // On the first subscription o is null and n is just value. The swap still
                     // needs a null snapshot to succeed, so two first subscriptions at once both
                     // end up kept.
-                    h = System.Threading.Interlocked.CompareExchange(ref ar, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setServerEventCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                SetServerEventCompletedEventHandler h = ar;
+                SetServerEventCompletedEventHandler h = setServerEventCompleted;
                 SetServerEventCompletedEventHandler o;
                 do {
                     o = h;
@@ -87,7 +87,7 @@ namespace LicenseManagerProgram.localhost {
                         ((SetServerEventCompletedEventHandler)(System.Delegate.Remove(o, value)));
                     // When this removes the only handler, the stored value becomes null rather
                     // than an empty list, and code that raises the event has to allow for null.
-                    h = System.Threading.Interlocked.CompareExchange(ref ar, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setServerEventCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -99,7 +99,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SetServerEventsBookCompletedEventHandler SetServerEventsBookCompleted {
             add {
-                SetServerEventsBookCompletedEventHandler h = at;
+                SetServerEventsBookCompletedEventHandler h = setServerEventsBookCompleted;
                 SetServerEventsBookCompletedEventHandler o;
                 do {
                     o = h;
@@ -108,18 +108,18 @@ namespace LicenseManagerProgram.localhost {
                     // A retry can happen any number of times, but each attempt starts from the
                     // list another thread actually published, so in practice it ends once the
                     // competing writes stop.
-                    h = System.Threading.Interlocked.CompareExchange(ref at, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setServerEventsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                SetServerEventsBookCompletedEventHandler h = at;
+                SetServerEventsBookCompletedEventHandler h = setServerEventsBookCompleted;
                 SetServerEventsBookCompletedEventHandler o;
                 do {
                     o = h;
                     SetServerEventsBookCompletedEventHandler n =
                         ((SetServerEventsBookCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref at, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setServerEventsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -131,7 +131,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetServerSessionCompletedEventHandler GetServerSessionCompleted {
             add {
-                GetServerSessionCompletedEventHandler h = au;
+                GetServerSessionCompletedEventHandler h = getServerSessionCompleted;
                 GetServerSessionCompletedEventHandler o;
                 do {
                     o = h;
@@ -140,18 +140,18 @@ namespace LicenseManagerProgram.localhost {
                     // Combine uses a method and target pair, not identity of the delegate object,
                     // when removing later, so an equal handler built separately can unsubscribe
                     // this one.
-                    h = System.Threading.Interlocked.CompareExchange(ref au, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getServerSessionCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetServerSessionCompletedEventHandler h = au;
+                GetServerSessionCompletedEventHandler h = getServerSessionCompleted;
                 GetServerSessionCompletedEventHandler o;
                 do {
                     o = h;
                     GetServerSessionCompletedEventHandler n =
                         ((GetServerSessionCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref au, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getServerSessionCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -163,7 +163,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event InvokeRemoteMethodCompletedEventHandler InvokeRemoteMethodCompleted {
             add {
-                InvokeRemoteMethodCompletedEventHandler h = av;
+                InvokeRemoteMethodCompletedEventHandler h = invokeRemoteMethodCompleted;
                 InvokeRemoteMethodCompletedEventHandler o;
                 do {
                     o = h;
@@ -171,20 +171,20 @@ namespace LicenseManagerProgram.localhost {
                         ((InvokeRemoteMethodCompletedEventHandler)(System.Delegate.Combine(o, value)));
                     // The cast cannot fail, because both arguments already have this delegate type
                     // and Combine then returns that type.
-                    h = System.Threading.Interlocked.CompareExchange(ref av, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref invokeRemoteMethodCompleted, n, o);
                 }
                 while ((h != o));
             }
             // Unsubscribing inside a handler during a raise does not change the snapshot already
             // being invoked. The removed handler can still run once for that raise.
             remove {
-                InvokeRemoteMethodCompletedEventHandler h = av;
+                InvokeRemoteMethodCompletedEventHandler h = invokeRemoteMethodCompleted;
                 InvokeRemoteMethodCompletedEventHandler o;
                 do {
                     o = h;
                     InvokeRemoteMethodCompletedEventHandler n =
                         ((InvokeRemoteMethodCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref av, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref invokeRemoteMethodCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -195,7 +195,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event InvokeServerMethodCompletedEventHandler InvokeServerMethodCompleted {
             add {
-                InvokeServerMethodCompletedEventHandler h = aw;
+                InvokeServerMethodCompletedEventHandler h = invokeServerMethodCompleted;
                 InvokeServerMethodCompletedEventHandler o;
                 do {
                     o = h;
@@ -203,18 +203,18 @@ namespace LicenseManagerProgram.localhost {
                         ((InvokeServerMethodCompletedEventHandler)(System.Delegate.Combine(o, value)));
                     // Two threads adding at once: one swap wins, the other sees a changed field
                     // and retries, so the final list holds both handlers.
-                    h = System.Threading.Interlocked.CompareExchange(ref aw, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref invokeServerMethodCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                InvokeServerMethodCompletedEventHandler h = aw;
+                InvokeServerMethodCompletedEventHandler h = invokeServerMethodCompleted;
                 InvokeServerMethodCompletedEventHandler o;
                 do {
                     o = h;
                     InvokeServerMethodCompletedEventHandler n =
                         ((InvokeServerMethodCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref aw, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref invokeServerMethodCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -225,26 +225,26 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event ConnectInvokeDebugCompletedEventHandler ConnectInvokeDebugCompleted {
             add {
-                ConnectInvokeDebugCompletedEventHandler h = ax;
+                ConnectInvokeDebugCompletedEventHandler h = connectInvokeDebugCompleted;
                 ConnectInvokeDebugCompletedEventHandler o;
                 do {
                     o = h;
                     ConnectInvokeDebugCompletedEventHandler n =
                         ((ConnectInvokeDebugCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref ax, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref connectInvokeDebugCompleted, n, o);
                 }
                 while ((h != o));
             }
             // Removal is atomic with respect to concurrent adds on this same event only. There is
             // no ordering across different events.
             remove {
-                ConnectInvokeDebugCompletedEventHandler h = ax;
+                ConnectInvokeDebugCompletedEventHandler h = connectInvokeDebugCompleted;
                 ConnectInvokeDebugCompletedEventHandler o;
                 do {
                     o = h;
                     ConnectInvokeDebugCompletedEventHandler n =
                         ((ConnectInvokeDebugCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref ax, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref connectInvokeDebugCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -255,7 +255,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event DisconnectInvokeDebugCompletedEventHandler DisconnectInvokeDebugCompleted {
             add {
-                DisconnectInvokeDebugCompletedEventHandler h = ay;
+                DisconnectInvokeDebugCompletedEventHandler h = disconnectInvokeDebugCompleted;
                 DisconnectInvokeDebugCompletedEventHandler o;
                 do {
                     o = h;
@@ -264,18 +264,18 @@ namespace LicenseManagerProgram.localhost {
                     // The reference inequality check is the sole exit test. Comparing by delegate
                     // equality instead would accept a different but equal list and drop a
                     // concurrent change.
-                    h = System.Threading.Interlocked.CompareExchange(ref ay, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref disconnectInvokeDebugCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                DisconnectInvokeDebugCompletedEventHandler h = ay;
+                DisconnectInvokeDebugCompletedEventHandler h = disconnectInvokeDebugCompleted;
                 DisconnectInvokeDebugCompletedEventHandler o;
                 do {
                     o = h;
                     DisconnectInvokeDebugCompletedEventHandler n =
                         ((DisconnectInvokeDebugCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref ay, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref disconnectInvokeDebugCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -286,24 +286,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetInvokeDebugCallCompletedEventHandler GetInvokeDebugCallCompleted {
             add {
-                GetInvokeDebugCallCompletedEventHandler h = az;
+                GetInvokeDebugCallCompletedEventHandler h = getInvokeDebugCallCompleted;
                 GetInvokeDebugCallCompletedEventHandler o;
                 do {
                     o = h;
                     GetInvokeDebugCallCompletedEventHandler n =
                         ((GetInvokeDebugCallCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref az, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getInvokeDebugCallCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetInvokeDebugCallCompletedEventHandler h = az;
+                GetInvokeDebugCallCompletedEventHandler h = getInvokeDebugCallCompleted;
                 GetInvokeDebugCallCompletedEventHandler o;
                 do {
                     o = h;
                     GetInvokeDebugCallCompletedEventHandler n =
                         ((GetInvokeDebugCallCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref az, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getInvokeDebugCallCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -314,7 +314,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SetInvokeDebugResultCompletedEventHandler SetInvokeDebugResultCompleted {
             add {
-                SetInvokeDebugResultCompletedEventHandler h = ba;
+                SetInvokeDebugResultCompletedEventHandler h = setInvokeDebugResultCompleted;
                 SetInvokeDebugResultCompletedEventHandler o;
                 do {
                     o = h;
@@ -322,18 +322,18 @@ namespace LicenseManagerProgram.localhost {
                         ((SetInvokeDebugResultCompletedEventHandler)(System.Delegate.Combine(o, value)));
                     // Each attempt allocates a new delegate even when it is thrown away on retry.
                     // This is the cost of not locking.
-                    h = System.Threading.Interlocked.CompareExchange(ref ba, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setInvokeDebugResultCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                SetInvokeDebugResultCompletedEventHandler h = ba;
+                SetInvokeDebugResultCompletedEventHandler h = setInvokeDebugResultCompleted;
                 SetInvokeDebugResultCompletedEventHandler o;
                 do {
                     o = h;
                     SetInvokeDebugResultCompletedEventHandler n =
                         ((SetInvokeDebugResultCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref ba, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setInvokeDebugResultCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -344,24 +344,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetPalletsBookCompletedEventHandler GetPalletsBookCompleted {
             add {
-                GetPalletsBookCompletedEventHandler h = bb;
+                GetPalletsBookCompletedEventHandler h = getPalletsBookCompleted;
                 GetPalletsBookCompletedEventHandler o;
                 do {
                     o = h;
                     GetPalletsBookCompletedEventHandler n =
                         ((GetPalletsBookCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bb, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getPalletsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetPalletsBookCompletedEventHandler h = bb;
+                GetPalletsBookCompletedEventHandler h = getPalletsBookCompleted;
                 GetPalletsBookCompletedEventHandler o;
                 do {
                     o = h;
                     GetPalletsBookCompletedEventHandler n =
                         ((GetPalletsBookCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bb, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getPalletsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -372,26 +372,26 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SetPalletsBookCompletedEventHandler SetPalletsBookCompleted {
             add {
-                SetPalletsBookCompletedEventHandler h = bc;
+                SetPalletsBookCompletedEventHandler h = setPalletsBookCompleted;
                 SetPalletsBookCompletedEventHandler o;
                 do {
                     o = h;
                     SetPalletsBookCompletedEventHandler n =
                         ((SetPalletsBookCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bc, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setPalletsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
             // A handler subscribed to both pallet events must be removed from each of them
             // separately.
             remove {
-                SetPalletsBookCompletedEventHandler h = bc;
+                SetPalletsBookCompletedEventHandler h = setPalletsBookCompleted;
                 SetPalletsBookCompletedEventHandler o;
                 do {
                     o = h;
                     SetPalletsBookCompletedEventHandler n =
                         ((SetPalletsBookCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bc, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setPalletsBookCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -402,24 +402,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetTimeZoneCompletedEventHandler GetTimeZoneCompleted {
             add {
-                GetTimeZoneCompletedEventHandler h = bd;
+                GetTimeZoneCompletedEventHandler h = getTimeZoneCompleted;
                 GetTimeZoneCompletedEventHandler o;
                 do {
                     o = h;
                     GetTimeZoneCompletedEventHandler n =
                         ((GetTimeZoneCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bd, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getTimeZoneCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetTimeZoneCompletedEventHandler h = bd;
+                GetTimeZoneCompletedEventHandler h = getTimeZoneCompleted;
                 GetTimeZoneCompletedEventHandler o;
                 do {
                     o = h;
                     GetTimeZoneCompletedEventHandler n =
                         ((GetTimeZoneCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bd, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getTimeZoneCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -430,24 +430,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetCurrentDateTimeCompletedEventHandler GetCurrentDateTimeCompleted {
             add {
-                GetCurrentDateTimeCompletedEventHandler h = be;
+                GetCurrentDateTimeCompletedEventHandler h = getCurrentDateTimeCompleted;
                 GetCurrentDateTimeCompletedEventHandler o;
                 do {
                     o = h;
                     GetCurrentDateTimeCompletedEventHandler n =
                         ((GetCurrentDateTimeCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref be, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getCurrentDateTimeCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetCurrentDateTimeCompletedEventHandler h = be;
+                GetCurrentDateTimeCompletedEventHandler h = getCurrentDateTimeCompleted;
                 GetCurrentDateTimeCompletedEventHandler o;
                 do {
                     o = h;
                     GetCurrentDateTimeCompletedEventHandler n =
                         ((GetCurrentDateTimeCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref be, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getCurrentDateTimeCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -459,18 +459,18 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event CheckConnectionCompletedEventHandler CheckConnectionCompleted {
             add {
-                CheckConnectionCompletedEventHandler h = bf;
+                CheckConnectionCompletedEventHandler h = checkConnectionCompleted;
                 CheckConnectionCompletedEventHandler o;
                 do {
                     o = h;
                     CheckConnectionCompletedEventHandler n =
                         ((CheckConnectionCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bf, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref checkConnectionCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                CheckConnectionCompletedEventHandler h = bf;
+                CheckConnectionCompletedEventHandler h = checkConnectionCompleted;
                 CheckConnectionCompletedEventHandler o;
                 do {
                     o = h;
@@ -479,7 +479,7 @@ namespace LicenseManagerProgram.localhost {
                     // If another remove of the same handler wins first, the retry finds no match
                     // and leaves the list as the winner published it. A double unsubscribe is
                     // therefore harmless.
-                    h = System.Threading.Interlocked.CompareExchange(ref bf, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref checkConnectionCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -490,24 +490,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event NeedExchangeTerminalCompletedEventHandler NeedExchangeTerminalCompleted {
             add {
-                NeedExchangeTerminalCompletedEventHandler h = bg;
+                NeedExchangeTerminalCompletedEventHandler h = needExchangeTerminalCompleted;
                 NeedExchangeTerminalCompletedEventHandler o;
                 do {
                     o = h;
                     NeedExchangeTerminalCompletedEventHandler n =
                         ((NeedExchangeTerminalCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bg, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref needExchangeTerminalCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                NeedExchangeTerminalCompletedEventHandler h = bg;
+                NeedExchangeTerminalCompletedEventHandler h = needExchangeTerminalCompleted;
                 NeedExchangeTerminalCompletedEventHandler o;
                 do {
                     o = h;
                     NeedExchangeTerminalCompletedEventHandler n =
                         ((NeedExchangeTerminalCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bg, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref needExchangeTerminalCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -518,24 +518,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDocumentsForProcessingCompletedEventHandler GetDocumentsForProcessingCompleted {
             add {
-                GetDocumentsForProcessingCompletedEventHandler h = bh;
+                GetDocumentsForProcessingCompletedEventHandler h = getDocumentsForProcessingCompleted;
                 GetDocumentsForProcessingCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentsForProcessingCompletedEventHandler n =
                         ((GetDocumentsForProcessingCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bh, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentsForProcessingCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDocumentsForProcessingCompletedEventHandler h = bh;
+                GetDocumentsForProcessingCompletedEventHandler h = getDocumentsForProcessingCompleted;
                 GetDocumentsForProcessingCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentsForProcessingCompletedEventHandler n =
                         ((GetDocumentsForProcessingCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bh, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentsForProcessingCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -546,24 +546,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDocumentForProcessingByIdCompletedEventHandler GetDocumentForProcessingByIdCompleted {
             add {
-                GetDocumentForProcessingByIdCompletedEventHandler h = bi;
+                GetDocumentForProcessingByIdCompletedEventHandler h = getDocumentForProcessingByIdCompleted;
                 GetDocumentForProcessingByIdCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentForProcessingByIdCompletedEventHandler n =
                         ((GetDocumentForProcessingByIdCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bi, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentForProcessingByIdCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDocumentForProcessingByIdCompletedEventHandler h = bi;
+                GetDocumentForProcessingByIdCompletedEventHandler h = getDocumentForProcessingByIdCompleted;
                 GetDocumentForProcessingByIdCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentForProcessingByIdCompletedEventHandler n =
                         ((GetDocumentForProcessingByIdCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bi, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentForProcessingByIdCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -574,24 +574,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDocumentByBarcodeCompletedEventHandler GetDocumentByBarcodeCompleted {
             add {
-                GetDocumentByBarcodeCompletedEventHandler h = bj;
+                GetDocumentByBarcodeCompletedEventHandler h = getDocumentByBarcodeCompleted;
                 GetDocumentByBarcodeCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentByBarcodeCompletedEventHandler n =
                         ((GetDocumentByBarcodeCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bj, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentByBarcodeCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDocumentByBarcodeCompletedEventHandler h = bj;
+                GetDocumentByBarcodeCompletedEventHandler h = getDocumentByBarcodeCompleted;
                 GetDocumentByBarcodeCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentByBarcodeCompletedEventHandler n =
                         ((GetDocumentByBarcodeCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bj, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentByBarcodeCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -602,7 +602,7 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SubmitDocumentsCompletedEventHandler SubmitDocumentsCompleted {
             add {
-                SubmitDocumentsCompletedEventHandler h = bk;
+                SubmitDocumentsCompletedEventHandler h = submitDocumentsCompleted;
                 SubmitDocumentsCompletedEventHandler o;
                 do {
                     o = h;
@@ -610,18 +610,18 @@ namespace LicenseManagerProgram.localhost {
                         ((SubmitDocumentsCompletedEventHandler)(System.Delegate.Combine(o, value)));
                     // Duplicate subscription is not rejected, so a handler added twice runs twice
                     // per completion.
-                    h = System.Threading.Interlocked.CompareExchange(ref bk, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref submitDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                SubmitDocumentsCompletedEventHandler h = bk;
+                SubmitDocumentsCompletedEventHandler h = submitDocumentsCompleted;
                 SubmitDocumentsCompletedEventHandler o;
                 do {
                     o = h;
                     SubmitDocumentsCompletedEventHandler n =
                         ((SubmitDocumentsCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bk, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref submitDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -632,24 +632,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDocumentByIdCompletedEventHandler GetDocumentByIdCompleted {
             add {
-                GetDocumentByIdCompletedEventHandler h = bl;
+                GetDocumentByIdCompletedEventHandler h = getDocumentByIdCompleted;
                 GetDocumentByIdCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentByIdCompletedEventHandler n =
                         ((GetDocumentByIdCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bl, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentByIdCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDocumentByIdCompletedEventHandler h = bl;
+                GetDocumentByIdCompletedEventHandler h = getDocumentByIdCompleted;
                 GetDocumentByIdCompletedEventHandler o;
                 do {
                     o = h;
                     GetDocumentByIdCompletedEventHandler n =
                         ((GetDocumentByIdCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bl, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDocumentByIdCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -660,24 +660,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDistributedDocumentsCountForTypesCompletedEventHandler GetDistributedDocumentsCountForTypesCompleted {
             add {
-                GetDistributedDocumentsCountForTypesCompletedEventHandler h = bm;
+                GetDistributedDocumentsCountForTypesCompletedEventHandler h = getDistributedDocumentsCountForTypesCompleted;
                 GetDistributedDocumentsCountForTypesCompletedEventHandler o;
                 do {
                     o = h;
                     GetDistributedDocumentsCountForTypesCompletedEventHandler n =
                         ((GetDistributedDocumentsCountForTypesCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bm, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDistributedDocumentsCountForTypesCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDistributedDocumentsCountForTypesCompletedEventHandler h = bm;
+                GetDistributedDocumentsCountForTypesCompletedEventHandler h = getDistributedDocumentsCountForTypesCompleted;
                 GetDistributedDocumentsCountForTypesCompletedEventHandler o;
                 do {
                     o = h;
                     GetDistributedDocumentsCountForTypesCompletedEventHandler n =
                         ((GetDistributedDocumentsCountForTypesCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bm, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDistributedDocumentsCountForTypesCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -688,24 +688,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetDistributedDocumentsCountCompletedEventHandler GetDistributedDocumentsCountCompleted {
             add {
-                GetDistributedDocumentsCountCompletedEventHandler h = bn;
+                GetDistributedDocumentsCountCompletedEventHandler h = getDistributedDocumentsCountCompleted;
                 GetDistributedDocumentsCountCompletedEventHandler o;
                 do {
                     o = h;
                     GetDistributedDocumentsCountCompletedEventHandler n =
                         ((GetDistributedDocumentsCountCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bn, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDistributedDocumentsCountCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetDistributedDocumentsCountCompletedEventHandler h = bn;
+                GetDistributedDocumentsCountCompletedEventHandler h = getDistributedDocumentsCountCompleted;
                 GetDistributedDocumentsCountCompletedEventHandler o;
                 do {
                     o = h;
                     GetDistributedDocumentsCountCompletedEventHandler n =
                         ((GetDistributedDocumentsCountCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bn, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getDistributedDocumentsCountCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -716,24 +716,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetServerHostedDescriptionsCompletedEventHandler GetServerHostedDescriptionsCompleted {
             add {
-                GetServerHostedDescriptionsCompletedEventHandler h = bo;
+                GetServerHostedDescriptionsCompletedEventHandler h = getServerHostedDescriptionsCompleted;
                 GetServerHostedDescriptionsCompletedEventHandler o;
                 do {
                     o = h;
                     GetServerHostedDescriptionsCompletedEventHandler n =
                         ((GetServerHostedDescriptionsCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bo, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getServerHostedDescriptionsCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetServerHostedDescriptionsCompletedEventHandler h = bo;
+                GetServerHostedDescriptionsCompletedEventHandler h = getServerHostedDescriptionsCompleted;
                 GetServerHostedDescriptionsCompletedEventHandler o;
                 do {
                     o = h;
                     GetServerHostedDescriptionsCompletedEventHandler n =
                         ((GetServerHostedDescriptionsCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bo, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getServerHostedDescriptionsCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -744,24 +744,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetAllDocumentsCompletedEventHandler GetAllDocumentsCompleted {
             add {
-                GetAllDocumentsCompletedEventHandler h = bp;
+                GetAllDocumentsCompletedEventHandler h = getAllDocumentsCompleted;
                 GetAllDocumentsCompletedEventHandler o;
                 do {
                     o = h;
                     GetAllDocumentsCompletedEventHandler n =
                         ((GetAllDocumentsCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bp, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getAllDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetAllDocumentsCompletedEventHandler h = bp;
+                GetAllDocumentsCompletedEventHandler h = getAllDocumentsCompleted;
                 GetAllDocumentsCompletedEventHandler o;
                 do {
                     o = h;
                     GetAllDocumentsCompletedEventHandler n =
                         ((GetAllDocumentsCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bp, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getAllDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -772,24 +772,24 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event GetAllDocumentsWithFinishedCheckCompletedEventHandler GetAllDocumentsWithFinishedCheckCompleted {
             add {
-                GetAllDocumentsWithFinishedCheckCompletedEventHandler h = bq;
+                GetAllDocumentsWithFinishedCheckCompletedEventHandler h = getAllDocumentsWithFinishedCheckCompleted;
                 GetAllDocumentsWithFinishedCheckCompletedEventHandler o;
                 do {
                     o = h;
                     GetAllDocumentsWithFinishedCheckCompletedEventHandler n =
                         ((GetAllDocumentsWithFinishedCheckCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bq, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getAllDocumentsWithFinishedCheckCompleted, n, o);
                 }
                 while ((h != o));
             }
             remove {
-                GetAllDocumentsWithFinishedCheckCompletedEventHandler h = bq;
+                GetAllDocumentsWithFinishedCheckCompletedEventHandler h = getAllDocumentsWithFinishedCheckCompleted;
                 GetAllDocumentsWithFinishedCheckCompletedEventHandler o;
                 do {
                     o = h;
                     GetAllDocumentsWithFinishedCheckCompletedEventHandler n =
                         ((GetAllDocumentsWithFinishedCheckCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref bq, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref getAllDocumentsWithFinishedCheckCompleted, n, o);
                 }
                 while ((h != o));
             }
@@ -800,26 +800,26 @@ namespace LicenseManagerProgram.localhost {
         /// </summary>
         public event SetDocumentsCompletedEventHandler SetDocumentsCompleted {
             add {
-                SetDocumentsCompletedEventHandler h = br;
+                SetDocumentsCompletedEventHandler h = setDocumentsCompleted;
                 SetDocumentsCompletedEventHandler o;
                 do {
                     o = h;
                     SetDocumentsCompletedEventHandler n =
                         ((SetDocumentsCompletedEventHandler)(System.Delegate.Combine(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref br, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }
             // Keep this accessor in step with the add accessor above. Mixing a locked write with
             // this lock-free one would let the two overwrite each other.
             remove {
-                SetDocumentsCompletedEventHandler h = br;
+                SetDocumentsCompletedEventHandler h = setDocumentsCompleted;
                 SetDocumentsCompletedEventHandler o;
                 do {
                     o = h;
                     SetDocumentsCompletedEventHandler n =
                         ((SetDocumentsCompletedEventHandler)(System.Delegate.Remove(o, value)));
-                    h = System.Threading.Interlocked.CompareExchange(ref br, n, o);
+                    h = System.Threading.Interlocked.CompareExchange(ref setDocumentsCompleted, n, o);
                 }
                 while ((h != o));
             }

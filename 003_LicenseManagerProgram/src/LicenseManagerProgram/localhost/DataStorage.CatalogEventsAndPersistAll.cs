@@ -12,138 +12,138 @@ namespace LicenseManagerProgram.localhost {
         /// act on that field only and subscribing twice means the handler runs twice.
         /// </summary>
         public event GetProductsByIdentityCompletedEventHandler GetProductsByIdentityCompleted {
-            add { this.ea += value; }
-            remove { this.ea -= value; }
+            add { this.getProductsByIdentityCompleted += value; }
+            remove { this.getProductsByIdentityCompleted -= value; }
         }
         
         public event GetProductFindByMarkingAndIdCompletedEventHandler GetProductFindByMarkingAndIdCompleted {
-            add { this.eb += value; }
-            remove { this.eb -= value; }
+            add { this.getProductFindByMarkingAndIdCompleted += value; }
+            remove { this.getProductFindByMarkingAndIdCompleted -= value; }
         }
         
         public event SetUserProductsCompletedEventHandler SetUserProductsCompleted {
-            add { this.ec += value; }
-            remove { this.ec -= value; }
+            add { this.setUserProductsCompleted += value; }
+            remove { this.setUserProductsCompleted -= value; }
         }
         
         public event GetUserProductsCompletedEventHandler GetUserProductsCompleted {
-            add { this.ed += value; }
-            remove { this.ed -= value; }
+            add { this.getUserProductsCompleted += value; }
+            remove { this.getUserProductsCompleted -= value; }
         }
         
         public event GetIdReplacementsForUserAddedProductsCompletedEventHandler GetIdReplacementsForUserAddedProductsCompleted {
-            add { this.ee += value; }
-            remove { this.ee -= value; }
+            add { this.getIdReplacementsForUserAddedProductsCompleted += value; }
+            remove { this.getIdReplacementsForUserAddedProductsCompleted -= value; }
         }
         
         public event SetReplacementIdsCompletedEventHandler SetReplacementIdsCompleted {
-            add { this.ef += value; }
-            remove { this.ef -= value; }
+            add { this.setReplacementIdsCompleted += value; }
+            remove { this.setReplacementIdsCompleted -= value; }
         }
         
         public event CalculateTreeProductsCompletedEventHandler CalculateTreeProductsCompleted {
-            add { this.eg += value; }
-            remove { this.eg -= value; }
+            add { this.calculateTreeProductsCompleted += value; }
+            remove { this.calculateTreeProductsCompleted -= value; }
         }
         
         public event GetTreeProductsCompletedEventHandler GetTreeProductsCompleted {
-            add { this.eh += value; }
-            remove { this.eh -= value; }
+            add { this.getTreeProductsCompleted += value; }
+            remove { this.getTreeProductsCompleted -= value; }
         }
         
         public event GetClassificatorsBookCompletedEventHandler GetClassificatorsBookCompleted {
-            add { this.ei += value; }
-            remove { this.ei -= value; }
+            add { this.getClassificatorsBookCompleted += value; }
+            remove { this.getClassificatorsBookCompleted -= value; }
         }
         
         public event SetClassificatorsBookCompletedEventHandler SetClassificatorsBookCompleted {
-            add { this.ej += value; }
-            remove { this.ej -= value; }
+            add { this.setClassificatorsBookCompleted += value; }
+            remove { this.setClassificatorsBookCompleted -= value; }
         }
         
         public event GetAvailableLabelNamesCompletedEventHandler GetAvailableLabelNamesCompleted {
-            add { this.ek += value; }
-            remove { this.ek -= value; }
+            add { this.getAvailableLabelNamesCompleted += value; }
+            remove { this.getAvailableLabelNamesCompleted -= value; }
         }
         
         public event RemoveLabelCompletedEventHandler RemoveLabelCompleted {
-            add { this.el += value; }
-            remove { this.el -= value; }
+            add { this.removeLabelCompleted += value; }
+            remove { this.removeLabelCompleted -= value; }
         }
         
         public event GetLabelTemplateCompletedEventHandler GetLabelTemplateCompleted {
-            add { this.em += value; }
-            remove { this.em -= value; }
+            add { this.getLabelTemplateCompleted += value; }
+            remove { this.getLabelTemplateCompleted -= value; }
         }
         
         public event SetLabelTemplateCompletedEventHandler SetLabelTemplateCompleted {
-            add { this.en += value; }
-            remove { this.en -= value; }
+            add { this.setLabelTemplateCompleted += value; }
+            remove { this.setLabelTemplateCompleted -= value; }
         }
         
         public event SetLabelTemplatesCompletedEventHandler SetLabelTemplatesCompleted {
-            add { this.eo += value; }
-            remove { this.eo -= value; }
+            add { this.setLabelTemplatesCompleted += value; }
+            remove { this.setLabelTemplatesCompleted -= value; }
         }
         
         public event GetPrintersBookCompletedEventHandler GetPrintersBookCompleted {
-            add { this.ep += value; }
-            remove { this.ep -= value; }
+            add { this.getPrintersBookCompleted += value; }
+            remove { this.getPrintersBookCompleted -= value; }
         }
         
         public event GetCashRegistersBookCompletedEventHandler GetCashRegistersBookCompleted {
-            add { this.eq += value; }
-            remove { this.eq -= value; }
+            add { this.getCashRegistersBookCompleted += value; }
+            remove { this.getCashRegistersBookCompleted -= value; }
         }
         
         public event GetSystemPrinterNamesCompletedEventHandler GetSystemPrinterNamesCompleted {
-            add { this.er += value; }
-            remove { this.er -= value; }
+            add { this.getSystemPrinterNamesCompleted += value; }
+            remove { this.getSystemPrinterNamesCompleted -= value; }
         }
         
         public event SetPrintersBookCompletedEventHandler SetPrintersBookCompleted {
-            add { this.es += value; }
-            remove { this.es -= value; }
+            add { this.setPrintersBookCompleted += value; }
+            remove { this.setPrintersBookCompleted -= value; }
         }
         
         public event SetCashRegistersBookCompletedEventHandler SetCashRegistersBookCompleted {
-            add { this.et += value; }
-            remove { this.et -= value; }
+            add { this.setCashRegistersBookCompleted += value; }
+            remove { this.setCashRegistersBookCompleted -= value; }
         }
         
         public event PrintLabelWithMappingCompletedEventHandler PrintLabelWithMappingCompleted {
-            add { this.eu += value; }
-            remove { this.eu -= value; }
+            add { this.printLabelWithMappingCompleted += value; }
+            remove { this.printLabelWithMappingCompleted -= value; }
         }
         
         public event PrintLabelCompletedEventHandler PrintLabelCompleted {
-            add { this.ev += value; }
-            remove { this.ev -= value; }
+            add { this.printLabelCompleted += value; }
+            remove { this.printLabelCompleted -= value; }
         }
         
         public event GetServerEventsBookCompletedEventHandler GetServerEventsBookCompleted {
-            add { this.ew += value; }
-            remove { this.ew -= value; }
+            add { this.getServerEventsBookCompleted += value; }
+            remove { this.getServerEventsBookCompleted -= value; }
         }
         
         public event GetConnectorStateCompletedEventHandler GetConnectorStateCompleted {
-            add { this.ex += value; }
-            remove { this.ex -= value; }
+            add { this.getConnectorStateCompleted += value; }
+            remove { this.getConnectorStateCompleted -= value; }
         }
         
         public event EnableConnectorCompletedEventHandler EnableConnectorCompleted {
-            add { this.ey += value; }
-            remove { this.ey -= value; }
+            add { this.enableConnectorCompleted += value; }
+            remove { this.enableConnectorCompleted -= value; }
         }
         
         public event DisableConnectorCompletedEventHandler DisableConnectorCompleted {
-            add { this.ez += value; }
-            remove { this.ez -= value; }
+            add { this.disableConnectorCompleted += value; }
+            remove { this.disableConnectorCompleted -= value; }
         }
         
         public event InitializeConnectorCompletedEventHandler InitializeConnectorCompleted {
-            add { this.fa += value; }
-            remove { this.fa -= value; }
+            add { this.initializeConnectorCompleted += value; }
+            remove { this.initializeConnectorCompleted -= value; }
         }
         
         /// <summary>
@@ -177,19 +177,19 @@ namespace LicenseManagerProgram.localhost {
         }
         
         /// <summary>
-        /// This callback raises its notification through the field ae; no public event shown here
-        /// adds handlers to ae.
+        /// This callback raises its notification through the field persistAllCompleted; no public
+        /// event shown here adds handlers to it.
         /// </summary>
         private void OnPersistAllOperationCompleted(object arg) {
             // With no handler attached the result, including any error, is silently dropped.
-            if ((this.ae != null)) {
+            if ((this.persistAllCompleted != null)) {
                 // The base protocol always hands this callback an InvokeCompletedEventArgs, so the
                 // cast holds for calls started by PersistAllAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation returns nothing, so only the error, the cancelled flag and the
                 // caller's user state are passed on; handlers must check Error themselves because
                 // nothing is thrown here.
-                this.ae(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.persistAllCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
