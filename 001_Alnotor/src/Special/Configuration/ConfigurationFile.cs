@@ -23,21 +23,21 @@ namespace Special.Configuration
 			{
 				// Hashtable.Add throws ArgumentException on a duplicate key, so a file with two
 				// <add> entries for the same key fails to load.
-				base.Add((object)key, value);
+				base.Add(key, value);
 			}
 
 			public string this[ string key ]
 			{
 				get 
 				{
-					string value = base[ (object)key ] as string;
+					string value = base[key] as string;
 					if(value == null) return "";
 					return value;
 				}
 				set 
 				{
 					// Unlike Add, the setter adds a missing key or overwrites an existing one.
-					base[(object)key] = value;
+					base[key] = value;
 				}
 			}
 
