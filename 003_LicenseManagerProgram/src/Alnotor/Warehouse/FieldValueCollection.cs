@@ -3,7 +3,6 @@ namespace Alnotor.Warehouse
 	using System;
 	using System.Runtime.Serialization;
 	using System.Collections;
-	using System.Reflection;
 	using Alnotor.DataCollection;
 	using System.Linq;
 
